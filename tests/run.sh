@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds the program and the stand-in license manager, then runs the program against each.
+# Builds the program and the stand-in license manager, then runs the program without and with the stand-in.
 cd "$(dirname "$0")/.."
 dotnet build src >/dev/null || exit 1
 dotnet build stubs/LicenseManager >/dev/null || exit 1
