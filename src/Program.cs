@@ -11,8 +11,8 @@ namespace ConsoleApplication1
         {
             try
             {
-                string str = "config\naccesstoremote=1\nbroadcastsearch=1\naggressive=1\nserverlist\nlicense.example\n/serverlist\n/config";
-                byte[] postData = Encoding.UTF8.GetBytes(str);
+                string config = "config\naccesstoremote=1\nbroadcastsearch=1\naggressive=1\nserverlist\nlicense.example\n/serverlist\n/config";
+                byte[] postData = Encoding.UTF8.GetBytes(config);
 
                 string url = "http://localhost:1947/_int_/action.html";
                 WebClient webClient = new WebClient();
